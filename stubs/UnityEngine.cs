@@ -32,7 +32,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, params object[] args)
         {
             foreach (var component in components)
-                component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, args);
+                component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(component, args);
         }
     }
 
@@ -58,7 +58,7 @@ namespace UnityEngine
 
     public enum RigidbodyConstraints2D { None, FreezeAll }
 
-    public enum ForceMode2D { Force }
+    public enum ForceMode2D { Force, Impulse }
 
     public class Collision2D { public GameObject gameObject; }
 
