@@ -46,7 +46,7 @@ public class Ballendgame : MonoBehaviour
                 FirstGo.x = -4.0f;
             }
             FirstGo = FirstGo.normalized * 30.0f;
-            rb.AddRelativeForce(new Vector2(FirstGo.x, FirstGo.y), ForceMode2D.Impulse);
+            rb.AddRelativeForce(FirstGo, ForceMode2D.Impulse);
         }
         // A value of 1 means idle; a goal sets 200, and the reload fires when the count drops to
         // 2, about 198 steps later.
